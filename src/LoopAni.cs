@@ -1,0 +1,48 @@
+using System;
+
+[Serializable]
+public class LoopAni : UnityEngine.MonoBehaviour
+{
+	// Use this for initialization
+	public virtual void  Start()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	public virtual void  Update()
+	{
+		// Restarts the animation whenever it ends, so it loops.
+		if(!animation.isPlaying)
+		{
+			animation.Play();
+			if(this.name == "Big(Clone)")
+				transform.localScale = new UnityEngine.Vector3(74, 74, 74);
+		}
+		
+		// An object sitting exactly at y 0 is lifted to y 1.
+		if(transform.position.y == 0)
+		{
+			int num = 1;
+			UnityEngine.Vector3 pos;
+			
+			pos = transform.position;
+			pos.y = num;
+			
+			transform.position = pos;
+		}
+		
+		if(this.name == "Big(Clone)")
+			transform.localScale = new UnityEngine.Vector3(74, 74, 74);
+	}
+	
+	/// <summary>
+	/// Set again after animation has applied, so Big(Clone) stays at scale 74.
+	/// </summary>
+	public virtual void  LateUpdate()
+	{
+		if(this.name == "Big(Clone)")
+			transform.localScale = new UnityEngine.Vector3(74, 74, 74);
+	}
+	public virtual void  Main (){}
+}

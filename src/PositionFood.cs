@@ -1,0 +1,26 @@
+using System;
+
+[Serializable]
+public class PositionFood : UnityEngine.MonoBehaviour
+{
+	
+	// Use this for initialization
+	public virtual void  Start()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	public virtual void  Update()
+	{
+		// Pins the object to height 1 every frame, keeping its x and z.
+		int num = 1;
+		UnityEngine.Vector3 pos;
+		
+		pos = transform.position;
+		pos.y = num;
+		
+		transform.position = pos;
+	}
+	public virtual void  Main (){}
+}

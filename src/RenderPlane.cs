@@ -1,0 +1,133 @@
+using System;
+
+/// <summary>
+/// After the win, flickers this plane's texture and the second camera's background through random
+/// colour pairs for as long as the scene lives.
+/// </summary>
+[Serializable]
+public class RenderPlane : UnityEngine.MonoBehaviour
+{
+	public FPSMeter fps;
+	public UnityEngine.Texture2D[] anim;
+	public UnityEngine.Texture2D blue;
+	public UnityEngine.Texture2D yellow;
+	public UnityEngine.Texture2D green;
+	public UnityEngine.Texture2D black;
+	public UnityEngine.Texture2D cyan;
+	public UnityEngine.Texture2D red;
+	public UnityEngine.Texture2D dGreen;
+	public UnityEngine.Texture2D purple;
+	public UnityEngine.Texture2D dirtyYellow;
+	public UnityEngine.Texture2D pink;
+	public UnityEngine.Texture2D brown;
+	bool hasDone;
+	// Use this for initialization
+	public virtual void  Start()
+	{
+		fps = (FPSMeter) UnityEngine.GameObject.Find("FPS").GetComponent(typeof(FPSMeter));
+		// A render queue this high sorts the plane after the scene's standard queues.
+		renderer.material.renderQueue = 12000;
+	}
+	
+	// Update is called once per frame
+	public virtual void  Update()
+	{
+		// hasDone makes the flicker start only once, on the first frame hasWon is seen.
+		if(!hasDone)
+		{
+			if(fps.hasWon)
+			{
+				hasDone = true;
+				StartCoroutine("Daload");
+			}
+		}
+	}
+	
+	public virtual System.Collections.IEnumerator Daload()
+	{
+		// The range excludes anim.Length, and only 1 to 11 change anything. A roll of 0 or above
+		// 11 keeps the current texture and colour for this tick. anim is used only for its length.
+		int rand = UnityEngine.Random.Range(0, anim.Length);
+		if(rand == 1)
+		{
+			renderer.material.mainTexture = blue;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.03921569, (float) 0.05882353, (float) 0.9058824);
+		}
+		else
+		
+		if(rand == 2)
+		{
+			renderer.material.mainTexture = yellow;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.9019608, (float) 0.9098039, (float) 0.01176471);
+		}
+		else
+		
+		if(rand == 3)
+		{
+			renderer.material.mainTexture = green;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.1098039, (float) 0.5607843, (float) 0.08627451);
+		}
+		else
+		
+		if(rand == 4)
+		{
+			renderer.material.mainTexture = black;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = UnityEngine.Color.black;
+		}
+		else
+		
+		if(rand == 5)
+		{
+			renderer.material.mainTexture = cyan;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.09803922, (float) 0.454902, (float) 0.4666667);
+		}
+		else
+		
+		if(rand == 6)
+		{
+			renderer.material.mainTexture = red;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.145098, (float) 0.145098, (float) 0.145098);
+		}
+		else
+		
+		if(rand == 7)
+		{
+			renderer.material.mainTexture = dGreen;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.1294118, (float) 0.3372549, (float) 0.1254902);
+		}
+		else
+		
+		if(rand == 8)
+		{
+			renderer.material.mainTexture = purple;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.4941176, (float) 0, (float) 0.6627451);
+		}
+		else
+		
+		if(rand == 9)
+		{
+			renderer.material.mainTexture = dirtyYellow;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.7647059, (float) 0.7333333, (float) 0);
+		}
+		else
+		
+		if(rand == 10)
+		{
+			renderer.material.mainTexture = pink;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.9960784, (float) 0.6, (float) 1);
+		}
+		else
+		
+		if(rand == 11)
+		{
+			renderer.material.mainTexture = brown;
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.4823529, (float) 0.2941176, (float) 0);
+		}
+		
+		// Each tick waits 0.001 to 0.03 seconds and then starts a fresh Daload instead of looping,
+		// so the chain never ends on its own.
+		yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(0.001f, 0.03f));
+		StartCoroutine("Daload");
+	}
+	public virtual void  Main (){}
+}

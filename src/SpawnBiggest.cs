@@ -1,0 +1,26 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class SpawnBiggest : MonoBehaviour
+{
+    public GameObject biggest;
+    
+    public virtual IEnumerator Start()
+    {
+        yield return new WaitForSeconds(8);
+        Instantiate(biggest, new Vector3(Random.Range(-100, 100), biggest.transform.position.y, Random.Range(-100, 100)), biggest.transform.localRotation);
+        yield return StartCoroutine(Refuck());
+    }
+    
+    /// <summary>
+    /// Repeats every 8 seconds; each call starts the next one and waits on it, so it never returns
+    /// on its own.
+    /// </summary>
+    public virtual IEnumerator Refuck()
+    {
+        yield return new WaitForSeconds(8);
+        Instantiate(biggest, new Vector3(Random.Range(-100, 100), biggest.transform.position.y, Random.Range(-100, 100)), biggest.transform.localRotation);
+        yield return StartCoroutine(Refuck());
+    }
+}
