@@ -174,6 +174,18 @@ public partial class EAT : UnityEngine.MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Drops the copies that have been destroyed, so myDict holds the ones still standing.
+	/// </summary>
+	public virtual void  Reassign()
+	{
+		foreach(int key in new System.Collections.Generic.List<int>(myDict.Keys))
+		{
+			if(myDict[key] == null)
+				myDict.Remove(key);
+		}
+	}
+	
 	public virtual void  RandomEffect()
 	{
 		
