@@ -12,7 +12,7 @@ public class EnableMovement : UnityEngine.MonoBehaviour
 	// Update is called once per frame
 	public virtual void  Update()
 	{
-		if(transform.FindChild("Main Camera") == UnityEngine.Camera.main)
+		if(transform.FindChild("Main Camera").camera == UnityEngine.Camera.main)
 		{
 			// Releasing W, A, S or D switches on the CharacterController and EAT. Nothing here
 			// switches them off again.
