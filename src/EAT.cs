@@ -186,9 +186,21 @@ public partial class EAT : UnityEngine.MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Switches one camera effect at random. The glow comes on at full intensity and Update fades it out.
+	/// </summary>
 	public virtual void  RandomEffect()
 	{
-		
+		UnityEngine.Behaviour[] effects = new UnityEngine.Behaviour[] {vignetting, vortexEffect, crease, motionBlur, noiseEffect, sunShafts, globalFog, blurEffect, dof, grayscale, glow, fisheye};
+		UnityEngine.Behaviour effect = effects[UnityEngine.Random.Range(0, effects.Length)];
+		if(effect == glow)
+		{
+			glow.enabled = true;
+			glow.glowIntensity = 1;
+			goGlow = true;
+		}
+		else
+			effect.enabled = !effect.enabled;
 	}
 	public virtual void  Main (){}
 }
