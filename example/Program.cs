@@ -58,7 +58,7 @@ static class Program
 			Tap(KeyCode.Space);
 			GameObject copy = eat.myDict.Values.Last();
 			Behaviour effect = effects.Where((e, i) => e.enabled != before[i] || e == eat.glow && eat.goGlow).FirstOrDefault();
-			Say($"Space released: Form {points} -> {eat.foodEaten}; {copy.name} at {copy.transform.position}, parent {copy.transform.parent == null}, scale {copy.transform.localScale.x}, colliders {copy.GetComponent(typeof(MeshCollider)) != null} {copy.GetComponent(typeof(BoxCollider)) != null} {copy.GetComponent(typeof(SphereCollider)) != null}, particles {((ParticleSystem) copy.GetComponent(typeof(ParticleSystem))).isPlaying}; {effect?.GetType().Name ?? "no effect"} switched; myDict keys {string.Join(",", eat.myDict.Keys)}; ramp {eat.grayscale.textureRamp.name}, key clip {eat.inputAudio.clip.name}");
+			Say($"Space released: Form {points} -> {eat.foodEaten}; {copy.name} at {copy.transform.position}, unparented {copy.transform.parent == null}, scale {copy.transform.localScale.x}, colliders {copy.GetComponent(typeof(MeshCollider)) != null} {copy.GetComponent(typeof(BoxCollider)) != null} {copy.GetComponent(typeof(SphereCollider)) != null}, particles {((ParticleSystem) copy.GetComponent(typeof(ParticleSystem))).isPlaying}; {(effect == null ? "no effect switched" : effect.GetType().Name + " switched " + (effect.enabled ? "on" : "off"))}; myDict keys {string.Join(",", eat.myDict.Keys)}; ramp {eat.grayscale.textureRamp.name}, key clip {eat.inputAudio.clip.name}");
 			for(int frames = 1; eat.goGlow; frames++)
 			{
 				Frames(1, Fps60);
