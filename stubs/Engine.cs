@@ -227,6 +227,7 @@ namespace UnityEngine
 		{
 			levels = new Action[] { level };
 			Time.time = 0;
+			Screen.showCursor = true;
 			Input.Clear();
 			LoadLevel(0);
 		}

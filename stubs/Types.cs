@@ -106,6 +106,7 @@ namespace UnityEngine
 			nextUp = new HashSet<KeyCode>();
 		}
 
+		// Forgets the keys of a session before.
 		internal static void Clear()
 		{
 			Next();
