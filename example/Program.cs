@@ -91,7 +91,7 @@ static class Program
 		{
 			while(volume.change != loud)
 				Frames(1, Fps60);
-			Frames(loud ? 0 : 30, Fps60);
+			Frames(loud ? 1 : 30, Fps60);
 			Say($"music {(loud ? "loud" : "quiet")}: Bit scale {GameObject.Find("Bit").transform.localScale}, grain {eat.noiseEffect.grainIntensityMin:f3} to {eat.noiseEffect.grainIntensityMax:f3}");
 		}
 
