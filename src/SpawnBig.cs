@@ -20,6 +20,6 @@ public class SpawnBig : MonoBehaviour
     {
         yield return new WaitForSeconds(6);
         Instantiate(big, new Vector3(Random.Range(-100, 100), big.transform.position.y, Random.Range(-100, 100)), big.transform.localRotation);
-        yield return StartCoroutine(Refuck());
+        StartCoroutine(Refuck());
     }
 }

@@ -14,13 +14,13 @@ public class SpawnBiggest : MonoBehaviour
     }
     
     /// <summary>
-    /// Repeats every 8 seconds; each call starts the next one and waits on it, so it never returns
-    /// on its own.
+    /// Repeats every 8 seconds; each call starts the next one and then returns, so only one call is
+    /// live at a time.
     /// </summary>
     public virtual IEnumerator Refuck()
     {
         yield return new WaitForSeconds(8);
         Instantiate(biggest, new Vector3(Random.Range(-100, 100), biggest.transform.position.y, Random.Range(-100, 100)), biggest.transform.localRotation);
-        yield return StartCoroutine(Refuck());
+        StartCoroutine(Refuck());
     }
 }

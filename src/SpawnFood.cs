@@ -14,13 +14,13 @@ public class SpawnFood : MonoBehaviour
     }
     
     /// <summary>
-    /// Spawns a small pickup every 2 seconds; each call starts the next and waits on it, so the
-    /// chain never finishes.
+    /// Spawns a small pickup every 2 seconds; each call starts the next and then ends, so the
+    /// chain never finishes but only one call is live.
     /// </summary>
     public virtual IEnumerator Refuck()
     {
         yield return new WaitForSeconds(2);
         GameObject fuck = (GameObject) Instantiate(small, new Vector3(Random.Range(-100, 100), small.transform.position.y, Random.Range(-100, 100)), small.transform.localRotation);
-        yield return StartCoroutine(Refuck());
+        StartCoroutine(Refuck());
     }
 }

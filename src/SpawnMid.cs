@@ -19,6 +19,6 @@ public class SpawnMid : MonoBehaviour
     {
         yield return new WaitForSeconds(4);
         Instantiate(mid, new Vector3(Random.Range(-100, 100), mid.transform.position.y, Random.Range(-100, 100)), mid.transform.localRotation);
-        yield return StartCoroutine(Refuck());
+        StartCoroutine(Refuck());
     }
 }

@@ -101,6 +101,8 @@ public class JobTests
 		Assert.Equal(new[] { 20, 15, 10, 5 }, lived.Select(t => (int) Math.Round(t)));
 		// Spawned by 23.5 s: Small 11, Mid 5, Big 3, Biggest 2; expired by then: 1, 2, 2, 2.
 		Assert.Equal(new[] { 10, 3, 1, 0 }, kinds.Select(n => All(n).Length));
+		// Each spawner keeps one coroutine live, not one for every tick so far.
+		Assert.All(new[] { typeof(SpawnFood), typeof(SpawnMid), typeof(SpawnBig), typeof(SpawnBiggest) }, t => Assert.Single(Engine.coroutines, c => t.IsInstanceOfType(c.owner)));
 		foreach(GameObject food in All("Small(Clone)").Concat(All("Mid(Clone)")).Concat(All("Big(Clone)")))
 		{
 			Vector3 at = food.transform.position;
