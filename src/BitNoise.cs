@@ -45,5 +45,4 @@ public class BitNoise : UnityEngine.MonoBehaviour
 		((NoiseEffect) GetComponent(typeof(NoiseEffect))).grainIntensityMax = myScale1 * 1.5f;
 		((NoiseEffect) GetComponent(typeof(NoiseEffect))).grainIntensityMin = myScale2 * 1.5f;
 	}
-	public virtual void  Main (){}
 }

@@ -59,5 +59,4 @@ public class BitTrip : UnityEngine.MonoBehaviour
 		
 		transform.localScale = scaleZ;
 	}
-	public virtual void  Main (){}
 }

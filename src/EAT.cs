@@ -202,5 +202,4 @@ public partial class EAT : UnityEngine.MonoBehaviour
 		else
 			effect.enabled = !effect.enabled;
 	}
-	public virtual void  Main (){}
 }

@@ -23,5 +23,4 @@ public class EnableMovement : UnityEngine.MonoBehaviour
 			}
 		}
 	}
-	public virtual void  Main (){}
 }

@@ -85,5 +85,4 @@ public class FPSMeter : UnityEngine.MonoBehaviour
 		yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(4f, 8f));
 		UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevel);
 	}
-	public virtual void  Main (){}
 }

@@ -16,5 +16,4 @@ public class FloorColor : UnityEngine.MonoBehaviour
 		// Sets a new random colour and alpha every frame on this renderer's own material instance.
 		renderer.material.color = new UnityEngine.Color(UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1));
 	}
-	public virtual void  Main (){}
 }

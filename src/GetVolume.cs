@@ -37,5 +37,4 @@ public class GetVolume : UnityEngine.MonoBehaviour
 		else
 			change = false;
 	}
-	public virtual void  Main (){}
 }

@@ -16,5 +16,4 @@ public class Global : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 	}
-	public virtual void  Main (){}
 }

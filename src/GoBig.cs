@@ -18,5 +18,4 @@ public class GoBig : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 	}
-	public virtual void  Main (){}
 }

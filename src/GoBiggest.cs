@@ -18,5 +18,4 @@ public class GoBiggest : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 	}
-	public virtual void  Main (){}
 }

@@ -18,5 +18,4 @@ public class GoMid : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 	}
-	public virtual void  Main (){}
 }

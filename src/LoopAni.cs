@@ -44,5 +44,4 @@ public class LoopAni : UnityEngine.MonoBehaviour
 		if(this.name == "Big(Clone)")
 			transform.localScale = new UnityEngine.Vector3(74, 74, 74);
 	}
-	public virtual void  Main (){}
 }

@@ -12,5 +12,4 @@ public class MakeCopy : UnityEngine.MonoBehaviour
 	{
 		
 	}
-	public virtual void  Main (){}
 }

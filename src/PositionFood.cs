@@ -22,5 +22,4 @@ public class PositionFood : UnityEngine.MonoBehaviour
 		
 		transform.position = pos;
 	}
-	public virtual void  Main (){}
 }

@@ -21,5 +21,4 @@ public class Rectangles2 : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 	}
-	public virtual void  Main (){}
 }

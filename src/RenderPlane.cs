@@ -129,5 +129,4 @@ public class RenderPlane : UnityEngine.MonoBehaviour
 		yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(0.001f, 0.03f));
 		StartCoroutine("Daload");
 	}
-	public virtual void  Main (){}
 }

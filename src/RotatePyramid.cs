@@ -16,5 +16,4 @@ public class RotatePyramid : UnityEngine.MonoBehaviour
 		// gives a jittering tumble.
 		transform.Rotate(new UnityEngine.Vector3(UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1)), 50 * UnityEngine.Time.deltaTime);
 	}
-	public virtual void  Main (){}
 }

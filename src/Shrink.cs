@@ -51,5 +51,4 @@ public class Shrink : UnityEngine.MonoBehaviour
 			UnityEngine.Object.Destroy(transform.gameObject);
 		}
 	}
-	public virtual void  Main (){}
 }
