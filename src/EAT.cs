@@ -139,7 +139,7 @@ public partial class EAT : UnityEngine.MonoBehaviour
 				UnityEngine.GameObject newPlayer = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(oldPlayer);
 				newPlayer.transform.localScale = new UnityEngine.Vector3(2.475412f, 2.475412f, 2.475412f);
 				id++;
-				myDict[id] = newPlayer.gameObject;
+				myDict[id] = newPlayer;
 				// Unparented so the clone stays where it was dropped.
 				newPlayer.transform.parent = null;
 				newPlayer.transform.position = -1 * transform.forward * 3 + transform.position;
@@ -149,7 +149,7 @@ public partial class EAT : UnityEngine.MonoBehaviour
 				newPlayer.AddComponent(typeof(UnityEngine.BoxCollider));
 				newPlayer.AddComponent(typeof(UnityEngine.SphereCollider));
 				newPlayer.collider.enabled = true;
-				((UnityEngine.ParticleSystem) newPlayer.GetComponent(typeof(UnityEngine.ParticleSystem))).particleSystem.Play();
+				((UnityEngine.ParticleSystem) newPlayer.GetComponent(typeof(UnityEngine.ParticleSystem))).Play();
 			}
 		}
 		Reassign();

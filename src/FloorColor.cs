@@ -14,6 +14,6 @@ public class FloorColor : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 		// Sets a new random colour and alpha every frame on this renderer's own material instance.
-		renderer.material.color = new UnityEngine.Color(UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1));
+		renderer.material.color = new UnityEngine.Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f));
 	}
 }

@@ -51,21 +51,21 @@ public class RenderPlane : UnityEngine.MonoBehaviour
 		if(rand == 1)
 		{
 			renderer.material.mainTexture = blue;
-			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.03921569, (float) 0.05882353, (float) 0.9058824);
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.03921569f, 0.05882353f, 0.9058824f);
 		}
 		else
 		
 		if(rand == 2)
 		{
 			renderer.material.mainTexture = yellow;
-			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.9019608, (float) 0.9098039, (float) 0.01176471);
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.9019608f, 0.9098039f, 0.01176471f);
 		}
 		else
 		
 		if(rand == 3)
 		{
 			renderer.material.mainTexture = green;
-			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.1098039, (float) 0.5607843, (float) 0.08627451);
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.1098039f, 0.5607843f, 0.08627451f);
 		}
 		else
 		
@@ -79,49 +79,49 @@ public class RenderPlane : UnityEngine.MonoBehaviour
 		if(rand == 5)
 		{
 			renderer.material.mainTexture = cyan;
-			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.09803922, (float) 0.454902, (float) 0.4666667);
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.09803922f, 0.454902f, 0.4666667f);
 		}
 		else
 		
 		if(rand == 6)
 		{
 			renderer.material.mainTexture = red;
-			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.145098, (float) 0.145098, (float) 0.145098);
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.145098f, 0.145098f, 0.145098f);
 		}
 		else
 		
 		if(rand == 7)
 		{
 			renderer.material.mainTexture = dGreen;
-			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.1294118, (float) 0.3372549, (float) 0.1254902);
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.1294118f, 0.3372549f, 0.1254902f);
 		}
 		else
 		
 		if(rand == 8)
 		{
 			renderer.material.mainTexture = purple;
-			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.4941176, (float) 0, (float) 0.6627451);
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.4941176f, 0, 0.6627451f);
 		}
 		else
 		
 		if(rand == 9)
 		{
 			renderer.material.mainTexture = dirtyYellow;
-			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.7647059, (float) 0.7333333, (float) 0);
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.7647059f, 0.7333333f, 0);
 		}
 		else
 		
 		if(rand == 10)
 		{
 			renderer.material.mainTexture = pink;
-			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.9960784, (float) 0.6, (float) 1);
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.9960784f, 0.6f, 1);
 		}
 		else
 		
 		if(rand == 11)
 		{
 			renderer.material.mainTexture = brown;
-			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color((float) 0.4823529, (float) 0.2941176, (float) 0);
+			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.4823529f, 0.2941176f, 0);
 		}
 		
 		// Each tick waits 0.001 to 0.03 seconds and then starts a fresh Daload instead of looping,

@@ -14,6 +14,6 @@ public class RotatePyramid : UnityEngine.MonoBehaviour
 	{
 		// Picks a new random axis each frame and turns 50 degrees per second around it, which
 		// gives a jittering tumble.
-		transform.Rotate(new UnityEngine.Vector3(UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1)), 50 * UnityEngine.Time.deltaTime);
+		transform.Rotate(new UnityEngine.Vector3(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f)), 50 * UnityEngine.Time.deltaTime);
 	}
 }

@@ -18,7 +18,7 @@ public class Shrink : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 		// Spins 2000 degrees per second around a new random axis every frame.
-		transform.Rotate(new UnityEngine.Vector3(UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1), UnityEngine.Random.Range((float) 0, (float) 1)), 2000 * UnityEngine.Time.deltaTime);
+		transform.Rotate(new UnityEngine.Vector3(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f)), 2000 * UnityEngine.Time.deltaTime);
 		// Shrinks by scaleSpeed per axis per frame, not per second, and is destroyed once x drops
 		// below 0. From scale 1 at 0.001, that takes about 1000 frames.
 		if(transform.localScale.x >= 0)

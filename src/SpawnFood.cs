@@ -9,7 +9,7 @@ public class SpawnFood : MonoBehaviour
     public virtual IEnumerator Start()
     {
         yield return new WaitForSeconds(2);
-        GameObject fuck = (GameObject) Instantiate(small, new Vector3(Random.Range(-100, 100), small.transform.position.y, Random.Range(-100, 100)), small.transform.localRotation);
+        Instantiate(small, new Vector3(Random.Range(-100, 100), small.transform.position.y, Random.Range(-100, 100)), small.transform.localRotation);
         yield return StartCoroutine(Refuck());
     }
     
@@ -20,7 +20,7 @@ public class SpawnFood : MonoBehaviour
     public virtual IEnumerator Refuck()
     {
         yield return new WaitForSeconds(2);
-        GameObject fuck = (GameObject) Instantiate(small, new Vector3(Random.Range(-100, 100), small.transform.position.y, Random.Range(-100, 100)), small.transform.localRotation);
+        Instantiate(small, new Vector3(Random.Range(-100, 100), small.transform.position.y, Random.Range(-100, 100)), small.transform.localRotation);
         StartCoroutine(Refuck());
     }
 }

@@ -5,10 +5,9 @@ public class TextPos : MonoBehaviour
 {
     public virtual void Start()
     {
-        (renderer.sharedMaterial as Material).renderQueue = 15000;
-        var camera = null as GameObject;
+        renderer.sharedMaterial.renderQueue = 15000;
         // Needs an object named "Main Camera".
-        camera = GameObject.Find("Main Camera");
+        GameObject camera = GameObject.Find("Main Camera");
         // Screen x 0 is the left edge; 0.04 adds margin.
         float leftEdge = camera.camera.ScreenToWorldPoint(new Vector3(0, Screen.height, transform.position.z)).x + 0.04f;
         var position = transform.position;
