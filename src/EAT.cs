@@ -60,8 +60,7 @@ public partial class EAT : UnityEngine.MonoBehaviour
 	{
 		if(hit.gameObject.name == "Small(Clone)" || hit.gameObject.name == "Small")
 		{
-			int num2 = UnityEngine.Random.Range(0, eat.Length);
-			audio.clip = eat[num2];
+			audio.clip = eat[UnityEngine.Random.Range(0, eat.Length)];
 			audio.Play();
 			foodEaten++;
 			UnityEngine.Object.Destroy(hit.gameObject);
@@ -69,8 +68,7 @@ public partial class EAT : UnityEngine.MonoBehaviour
 		
 		if(hit.gameObject.name == "Mid(Clone)")
 		{
-			int num3 = UnityEngine.Random.Range(0, eat.Length);
-			audio.clip = eat[num3];
+			audio.clip = eat[UnityEngine.Random.Range(0, eat.Length)];
 			audio.Play();
 			foodEaten = foodEaten + 2;
 			UnityEngine.Object.Destroy(hit.gameObject);
@@ -78,8 +76,7 @@ public partial class EAT : UnityEngine.MonoBehaviour
 		
 		if(hit.gameObject.name == "Big(Clone)")
 		{
-			int num4 = UnityEngine.Random.Range(0, eat.Length);
-			audio.clip = eat[num4];
+			audio.clip = eat[UnityEngine.Random.Range(0, eat.Length)];
 			audio.Play();
 			foodEaten = foodEaten + 4;
 			UnityEngine.Object.Destroy(hit.gameObject);
@@ -87,8 +84,7 @@ public partial class EAT : UnityEngine.MonoBehaviour
 		
 		if(hit.gameObject.name == "Biggest(Clone)")
 		{
-			int num5 = UnityEngine.Random.Range(0, eat.Length);
-			audio.clip = eat[num5];
+			audio.clip = eat[UnityEngine.Random.Range(0, eat.Length)];
 			audio.Play();
 			foodEaten = foodEaten + 6;
 			UnityEngine.Object.Destroy(hit.gameObject);
@@ -119,8 +115,7 @@ public partial class EAT : UnityEngine.MonoBehaviour
 		if(UnityEngine.Input.anyKeyDown)
 		{
 			grayscale.textureRamp = listImages[UnityEngine.Random.Range(0, listImages.Length)];
-			int num3 = UnityEngine.Random.Range(0, anyKey.Length);
-			inputAudio.clip = anyKey[num3];
+			inputAudio.clip = anyKey[UnityEngine.Random.Range(0, anyKey.Length)];
 			inputAudio.Play();
 		}
 		
@@ -131,8 +126,7 @@ public partial class EAT : UnityEngine.MonoBehaviour
 			if(foodEaten > 0)
 			{
 				foodEaten--;
-				int num2 = UnityEngine.Random.Range(0, clips.Length);
-				audio.clip = clips[num2];
+				audio.clip = clips[UnityEngine.Random.Range(0, clips.Length)];
 				audio.Play();
 				RandomEffect();
 				UnityEngine.GameObject oldPlayer = transform.FindChild("PlayerDaFuck").gameObject;

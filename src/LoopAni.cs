@@ -23,11 +23,10 @@ public class LoopAni : UnityEngine.MonoBehaviour
 		// An object sitting exactly at y 0 is lifted to y 1.
 		if(transform.position.y == 0)
 		{
-			int num = 1;
 			UnityEngine.Vector3 pos;
 			
 			pos = transform.position;
-			pos.y = num;
+			pos.y = 1;
 			
 			transform.position = pos;
 		}

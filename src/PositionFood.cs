@@ -14,11 +14,10 @@ public class PositionFood : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 		// Pins the object to height 1 every frame, keeping its x and z.
-		int num = 1;
 		UnityEngine.Vector3 pos;
 		
 		pos = transform.position;
-		pos.y = num;
+		pos.y = 1;
 		
 		transform.position = pos;
 	}
