@@ -24,15 +24,15 @@ public class GetVolume : UnityEngine.MonoBehaviour
 	public virtual void  Update()
 	{
 		audio.GetOutputData(data, 0);
-		float num = 0;
+		float rms = 0;
 		foreach(float sample in data)
 		{
-			num = num + UnityEngine.Mathf.Pow(sample, 2);
+			rms = rms + UnityEngine.Mathf.Pow(sample, 2);
 		}
 		
-		num = num / data.Length;
-		num = UnityEngine.Mathf.Sqrt(num);
-		if(num > threshold)
+		rms = rms / data.Length;
+		rms = UnityEngine.Mathf.Sqrt(rms);
+		if(rms > threshold)
 			change = true;
 		else
 			change = false;
