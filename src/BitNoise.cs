@@ -24,7 +24,7 @@ public class BitNoise : UnityEngine.MonoBehaviour
 		if(getvolume.change)
 		{
 			reduce = false;
-			DoShit();
+			Pulse();
 		}
 		else
 		{
@@ -40,7 +40,7 @@ public class BitNoise : UnityEngine.MonoBehaviour
 		}
 	}
 	
-	public virtual void  DoShit()
+	public virtual void  Pulse()
 	{
 		((NoiseEffect) GetComponent(typeof(NoiseEffect))).grainIntensityMax = myScale1 * 1.5f;
 		((NoiseEffect) GetComponent(typeof(NoiseEffect))).grainIntensityMin = myScale2 * 1.5f;

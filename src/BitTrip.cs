@@ -22,7 +22,7 @@ public class BitTrip : UnityEngine.MonoBehaviour
 		if(getvolume.change)
 		{
 			reduce = false;
-			DoShit();
+			Pulse();
 		}
 		else
 		{
@@ -35,7 +35,7 @@ public class BitTrip : UnityEngine.MonoBehaviour
 			transform.localScale = UnityEngine.Vector3.Lerp(transform.localScale, myScale, 0.01f * UnityEngine.Time.time);
 	}
 	
-	public virtual void  DoShit()
+	public virtual void  Pulse()
 	{
 		float newX = myScale.x * 1.5f;
 		UnityEngine.Vector3 scaleX;

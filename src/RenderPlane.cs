@@ -38,12 +38,12 @@ public class RenderPlane : UnityEngine.MonoBehaviour
 			if(fps.hasWon)
 			{
 				hasDone = true;
-				StartCoroutine("Daload");
+				StartCoroutine("Flicker");
 			}
 		}
 	}
 	
-	public virtual System.Collections.IEnumerator Daload()
+	public virtual System.Collections.IEnumerator Flicker()
 	{
 		// The range excludes anim.Length, and only 1 to 11 change anything. A roll of 0 or above
 		// 11 keeps the current texture and colour for this tick. anim is used only for its length.
@@ -124,9 +124,9 @@ public class RenderPlane : UnityEngine.MonoBehaviour
 			UnityEngine.GameObject.Find("Main Camera 2").camera.backgroundColor = new UnityEngine.Color(0.4823529f, 0.2941176f, 0);
 		}
 		
-		// Each tick waits 0.001 to 0.03 seconds and then starts a fresh Daload instead of looping,
+		// Each tick waits 0.001 to 0.03 seconds and then starts a fresh Flicker instead of looping,
 		// so the chain never ends on its own.
 		yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(0.001f, 0.03f));
-		StartCoroutine("Daload");
+		StartCoroutine("Flicker");
 	}
 }

@@ -13,13 +13,13 @@ public class SpawnBig : MonoBehaviour
     {
         yield return new WaitForSeconds(6);
         Instantiate(big, new Vector3(Random.Range(-100, 100), big.transform.position.y, Random.Range(-100, 100)), big.transform.localRotation);
-        yield return StartCoroutine(Refuck());
+        yield return StartCoroutine(Respawn());
     }
     
-    public virtual IEnumerator Refuck()
+    public virtual IEnumerator Respawn()
     {
         yield return new WaitForSeconds(6);
         Instantiate(big, new Vector3(Random.Range(-100, 100), big.transform.position.y, Random.Range(-100, 100)), big.transform.localRotation);
-        StartCoroutine(Refuck());
+        StartCoroutine(Respawn());
     }
 }

@@ -12,13 +12,13 @@ public class SpawnMid : MonoBehaviour
         // numbers from -100 to 99.
         yield return new WaitForSeconds(4);
         Instantiate(mid, new Vector3(Random.Range(-100, 100), mid.transform.position.y, Random.Range(-100, 100)), mid.transform.localRotation);
-        yield return StartCoroutine(Refuck());
+        yield return StartCoroutine(Respawn());
     }
     
-    public virtual IEnumerator Refuck()
+    public virtual IEnumerator Respawn()
     {
         yield return new WaitForSeconds(4);
         Instantiate(mid, new Vector3(Random.Range(-100, 100), mid.transform.position.y, Random.Range(-100, 100)), mid.transform.localRotation);
-        StartCoroutine(Refuck());
+        StartCoroutine(Respawn());
     }
 }
